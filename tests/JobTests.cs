@@ -32,6 +32,15 @@ public class JobTests {
 			Assert.Equal (text, Find (name).GetComponent<Text> ().text);
 	}
 
+	static void AssertPanelsLandThenFreeze (params string[] names) {
+		Do ("wait 2.7");
+		foreach (var name in names)
+			Assert.Equal (80, Find (name).transform.position.y, 2);
+		Assert.Equal (1, Time.timeScale);
+		Do ("wait 0.3");
+		Assert.Equal (0, Time.timeScale);
+	}
+
 	static bool IsPlaying (string name) {
 		return Find (name).GetComponent<Player> ().isPlaying;
 	}
@@ -173,12 +182,7 @@ public class JobTests {
 		Do ("wait 0.2");
 		AssertOn (true, "clearPanel");
 		Assert.Equal (1, PlayerPrefs.GetInt ("Level_2"));
-		Do ("wait 2.7");
-		Assert.Equal (80, Find ("CaptureImage").transform.position.y, 2);
-		Assert.Equal (80, Find ("ScorePanel").transform.position.y, 2);
-		Assert.Equal (1, Time.timeScale);
-		Do ("wait 0.3");
-		Assert.Equal (0, Time.timeScale);
+		AssertPanelsLandThenFreeze ("CaptureImage", "ScorePanel");
 	}
 
 	[Fact]
@@ -187,12 +191,7 @@ public class JobTests {
 		AssertOn (false, "crashPanel");
 		Do ("click UI Resume", "wait 2.1");
 		AssertOn (true, "crashPanel");
-		Do ("wait 2.8");
-		Assert.Equal (80, Find ("CrashCaptureImage").transform.position.y, 2);
-		Assert.Equal (80, Find ("CrashScorePanel").transform.position.y, 2);
-		Assert.Equal (1, Time.timeScale);
-		Do ("wait 0.2");
-		Assert.Equal (0, Time.timeScale);
+		AssertPanelsLandThenFreeze ("CrashCaptureImage", "CrashScorePanel");
 	}
 
 	[Fact]
