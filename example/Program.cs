@@ -53,8 +53,9 @@ public static class Program {
 		foreach (var o in Application.scene) {
 			var t = o.transform;
 			var line = o.name + (o.activeSelf ? " on" : " off") + " pos=" + Pair (t.position) + " local=" + Pair (t.localPosition) + " scale=" + Pair (t.localScale);
-			if (o.GetComponent<Text> () != null)
-				line += " text=\"" + o.GetComponent<Text> ().text + "\"";
+			var text = o.GetComponent<Text> ();
+			if (text != null)
+				line += " text=\"" + text.text + "\"";
 			if (o.GetComponent<Player> ()?.isPlaying == true)
 				line += " playing";
 			Console.WriteLine (line);
