@@ -73,7 +73,7 @@ public class SettingsScript : MonoBehaviour {
 		Sound_Btn_Off.SetActive (false);
 		Char_Music.SetActive (true);
 		Level_Complete.SetActive (true);
-		Level_Failed.SetActive (true);;
+		Level_Failed.SetActive (true);
 		Coins_Collect.SetActive (true);
 		PlayerPrefs.SetInt ("SoundOff", 0);
 	}
