@@ -24,8 +24,6 @@ public class UIManager : MonoBehaviour {
 	public GameObject CrashScorePanel;
 	public GameObject CrashScorePanelPos;
 
-	int final;
-
 	// Use this for initialization
 	void Start () {
 		
